@@ -241,6 +241,7 @@ namespace WinFormsApp1
             Controls.Add(txtTerminal);
             Controls.Add(label1);
             Controls.Add(cbPortas);
+            Font = new System.Drawing.Font("Segoe UI", 9F);
             Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
             MaximizeBox = false;
             MinimizeBox = false;
