@@ -88,7 +88,7 @@ namespace WinFormsApp1
         /// <summary>
         /// Estabelece a conexão assíncrona com um servidor TCP/Socket (como o MKR 1010).
         /// </summary>
-        private async void ConectarSocket(string ip, int porta)
+        private async void ConectarSocket(string ip, string porta)
         {
             // This is async void, so every failure must be caught here. Nothing above can observe
             // it.
@@ -97,7 +97,7 @@ namespace WinFormsApp1
                 _clienteSocket = new TcpClient();
 
                 // Conecta de forma assíncrona para não congelar a interface do usuário
-                await _clienteSocket.ConnectAsync(ip, porta);
+                await _clienteSocket.ConnectAsync(ip, Convert.ToInt32(porta));
                 _streamSocket = _clienteSocket.GetStream();
                 // The read loop checks this flag on entry, so it has to be set before listening
                 // starts.
@@ -454,9 +454,9 @@ namespace WinFormsApp1
         {
             // pbx1 covers the same area as txtTerminal, so it is hidden to reveal the output.
             this.pbx1.Visible = false;
-            // The port text must be an integer. It is parsed before ConectarSocket, whose catch
-            // does not cover it.
-            this.ConectarSocket(txtIP.Text, Convert.ToInt32(txtPorta.Text));
+            // The port text is parsed inside ConectarSocket, whose catch reports a port that is not
+            // a number.
+            this.ConectarSocket(txtIP.Text, txtPorta.Text);
         }
     }
 }

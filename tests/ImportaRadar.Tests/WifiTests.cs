@@ -1,0 +1,100 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using WinFormsApp1;
+using Xunit;
+
+namespace ImportaRadar.Tests
+{
+    /// <summary>The Wi-Fi link, with the test's own TcpListener as the radar.</summary>
+    public class WifiTests : IDisposable
+    {
+        private readonly TcpListener radar = new TcpListener(IPAddress.Loopback, 0);
+
+        public WifiTests() => radar.Start();
+
+        public void Dispose() => radar.Stop();
+
+        private static void ClicarConectarIp(Form1 form, string porta)
+        {
+            form.Ctl<TextBox>("txtIP").Text = "127.0.0.1";
+            form.Ctl<TextBox>("txtPorta").Text = porta;
+            form.Ctl<Button>("btnConectarIp").PerformClick();
+        }
+
+        private Socket Conectar(Form1 form)
+        {
+            int porta = ((IPEndPoint)radar.LocalEndpoint).Port;
+            Task<Socket> aceita = radar.AcceptSocketAsync();
+            ClicarConectarIp(form, porta.ToString());
+            Ui.Esperar(() => aceita.IsCompleted && form.Texto("txtTerminal2").Contains($"Conectado ao Socket 127.0.0.1:{porta} com sucesso!"));
+            return aceita.Result;
+        }
+
+        /// <summary>The radar's wire format: each character as two decimal digits.</summary>
+        private static void Enviar(Socket radarLado, string texto, string fim = "") =>
+            radarLado.Send(Encoding.ASCII.GetBytes(string.Concat(texto.Select(c => ((int)c).ToString("00"))) + fim));
+
+        [Fact]
+        public void ConectarIp_conecta_e_esconde_a_imagem()
+        {
+            using Form1 form = Ui.Abrir();
+            using Socket radarLado = Conectar(form);
+
+            Assert.False(form.Ctl<PictureBox>("pbx1").Visible);
+        }
+
+        [Fact]
+        public void LerDados_envia_comandos_mostra_registros_e_fechar_encerra_o_socket()
+        {
+            using Form1 form = Ui.Abrir();
+            using Socket radarLado = Conectar(form);
+            radarLado.ReceiveTimeout = 5000;
+
+            form.Ctl<Button>("btnLerDados").PerformClick();
+            var recebido = new StringBuilder();
+            var buffer = new byte[64];
+            while (recebido.Length < "LDSIMLOG".Length)
+                recebido.Append(Encoding.ASCII.GetString(buffer, 0, radarLado.Receive(buffer)));
+            Assert.Equal("LDSIMLOG", recebido.ToString());
+
+            Enviar(radarLado, "01/04 00:02:05 42,", "255");
+            Ui.Esperar(() => form.Texto("txtTerminal").Length > 0);
+            Assert.Equal($"[Data: 01/04/{DateTime.Now.Year} Hora: 00:02:05  Medido: 42 km/h]\r\n", form.Texto("txtTerminal"));
+            Assert.Contains("484947485232484858485058485332525044255", form.Texto("txtTerminal2"));
+
+            form.Close();
+            Assert.Equal(0, radarLado.Receive(buffer));
+        }
+
+        [Fact]
+        public void Registros_crus_partidos_e_sem_tres_campos()
+        {
+            using Form1 form = Ui.Abrir();
+            using Socket radarLado = Conectar(form);
+
+            form.Ctl<CheckBox>("ckFormat").Checked = false;
+            Enviar(radarLado, "01/04 00:0");
+            Ui.Esperar(() => form.Texto("txtTerminal2").Contains("48494748523248485848\r\n"));
+            Assert.Equal("", form.Texto("txtTerminal"));
+            Enviar(radarLado, "2:05 42,", "255");
+            Ui.Esperar(() => form.Texto("txtTerminal").Length > 0);
+            Assert.Equal("[01/04 00:02:05 42] \r\n", form.Texto("txtTerminal"));
+
+            form.Ctl<CheckBox>("ckFormat").Checked = true;
+            Enviar(radarLado, "01/04 42,", "255");
+            Ui.Esperar(() => form.Texto("txtTerminal").Contains("[01/04 42]\r\n"));
+        }
+
+        [Fact]
+        public void Porta_invalida_ou_sem_radar_mostra_erro()
+        {
+            using Form1 form = Ui.Abrir();
+            Assert.StartsWith("Erro ao conectar no Socket: ", Ui.Mensagem(() => ClicarConectarIp(form, "abc")));
+
+            radar.Stop();
+            string porta = ((IPEndPoint)radar.LocalEndpoint).Port.ToString();
+            Assert.StartsWith("Erro ao conectar no Socket: ", Ui.Mensagem(() => ClicarConectarIp(form, porta)));
+        }
+    }
+}
