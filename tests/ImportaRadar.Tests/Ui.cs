@@ -10,17 +10,42 @@ namespace ImportaRadar.Tests
     /// <summary>Drives Form1 as a user would: its controls by name, a message pump with bounded waits.</summary>
     internal static class Ui
     {
+        /// <summary>The text of the last message box that the watchdog closed.</summary>
+        private static string mensagem;
+
+        /// <summary>What the watchdog does with a dialog that is not a message box, before closing it.</summary>
+        public static Action<Form> Dialogo;
+
         /// <summary>
         /// Opens Form1 with the synchronization context that Application.Run gives the program, so
         /// that its awaits resume on the form's thread as they do there. Disposing the form gives
         /// the test runner its own context back: nothing pumps the form's messages after the test.
+        /// A modal dialog must never hang a test: a watchdog timer closes each one that opens.
         /// </summary>
         public static Form1 Abrir()
         {
             SynchronizationContext anterior = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var form = new Form1();
-            form.Disposed += (s, e) => SynchronizationContext.SetSynchronizationContext(anterior);
+            var vigia = new System.Windows.Forms.Timer { Interval = 100 };
+            vigia.Tick += (s, e) =>
+            {
+                foreach (Form dialogo in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList())
+                {
+                    // Mono's message box form keeps its text in a private field.
+                    FieldInfo texto = dialogo.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (texto != null) mensagem = (string)texto.GetValue(dialogo);
+                    else Dialogo?.Invoke(dialogo);
+                    if (dialogo.Visible) dialogo.Close();
+                }
+            };
+            vigia.Start();
+            form.Disposed += (s, e) =>
+            {
+                vigia.Dispose();
+                Dialogo = null;
+                SynchronizationContext.SetSynchronizationContext(anterior);
+            };
             form.Show();
             Application.DoEvents();
             return form;
@@ -41,35 +66,13 @@ namespace ImportaRadar.Tests
             }
         }
 
-        /// <summary>
-        /// Runs an action that opens a modal form; a timer hands that form to the test's handler and
-        /// closes it, so the test never hangs.
-        /// </summary>
-        public static void ComDialogo(Action acao, Action<Form> tratar)
-        {
-            var abertas = Application.OpenForms.Cast<Form>().ToList();
-            Form dialogo = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                dialogo ??= Application.OpenForms.Cast<Form>().FirstOrDefault(f => !abertas.Contains(f) && f.Visible);
-                if (dialogo == null) return;
-                timer.Stop();
-                try { tratar(dialogo); } finally { if (!dialogo.IsDisposed && dialogo.Visible) dialogo.Close(); }
-            };
-            timer.Start();
-            acao();
-            Esperar(() => dialogo != null && !dialogo.Visible);
-            timer.Dispose();
-        }
-
-        /// <summary>The text of the message box that the action shows (Mono keeps it in msgbox_text).</summary>
+        /// <summary>The text of the message box that the action shows, now or once its awaits resume.</summary>
         public static string Mensagem(Action acao)
         {
-            string texto = null;
-            ComDialogo(acao, caixa => texto = (string)caixa.GetType()
-                .GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(caixa));
-            return texto;
+            mensagem = null;
+            acao();
+            Esperar(() => mensagem != null);
+            return mensagem;
         }
     }
 }
