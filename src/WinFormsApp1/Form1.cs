@@ -19,6 +19,8 @@ namespace WinFormsApp1
         /// one buffer.
         /// </summary>
         private string _bufferSerial = "";
+        // The listen loop of the current socket, awaited before a new connection replaces it.
+        private System.Threading.Tasks.Task _tarefaEscutaSocket;
 
         public Form1()
         {
@@ -94,6 +96,11 @@ namespace WinFormsApp1
             // it.
             try
             {
+                // A second click closes the previous connection and waits for its listen loop to end,
+                // so that only one loop reads the stream.
+                _streamSocket?.Close();
+                _clienteSocket?.Close();
+                if (_tarefaEscutaSocket != null) await _tarefaEscutaSocket;
                 _clienteSocket = new TcpClient();
 
                 // Conecta de forma assíncrona para não congelar a interface do usuário
@@ -108,7 +115,7 @@ namespace WinFormsApp1
                 }));
 
                 // Inicia a escuta contínua dos dados de entrada na rede
-                EscutarSocketAsync();
+                _tarefaEscutaSocket = EscutarSocketAsync();
             }
             catch (Exception ex)
             {

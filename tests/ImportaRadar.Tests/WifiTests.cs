@@ -42,6 +42,16 @@ namespace ImportaRadar.Tests
             using Socket radarLado = Conectar(form);
 
             Assert.False(form.Ctl<PictureBox>("pbx1").Visible);
+
+            // A second click closes the first connection, and the new one keeps carrying records.
+            form.Ctl<Button>("button1").PerformClick();
+            using Socket segundo = Conectar(form);
+            radarLado.ReceiveTimeout = 5000;
+            Assert.Equal(0, radarLado.Receive(new byte[1]));
+            Enviar(segundo, "01/04 00:02:05 42,");
+            Ui.Esperar(() => form.Texto("txtTerminal").Length > 0);
+            Enviar(segundo, "01/04 00:03:10 57,", "255");
+            Ui.Esperar(() => form.Texto("txtTerminal").Contains("57 km/h"));
         }
 
         [Fact]
