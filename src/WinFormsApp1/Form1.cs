@@ -21,6 +21,8 @@ namespace WinFormsApp1
         private string _bufferSerial = "";
         // The listen loop of the current socket, awaited before a new connection replaces it.
         private System.Threading.Tasks.Task _tarefaEscutaSocket;
+        // The first digit of a two-digit code that a socket read cut off, put in front of the next read.
+        private string _restoSocket = "";
 
         public Form1()
         {
@@ -97,10 +99,11 @@ namespace WinFormsApp1
             try
             {
                 // A second click closes the previous connection and waits for its listen loop to end,
-                // so that only one loop reads the stream.
+                // so that only one loop reads the stream, and drops the digit that it left.
                 _streamSocket?.Close();
                 _clienteSocket?.Close();
                 if (_tarefaEscutaSocket != null) await _tarefaEscutaSocket;
+                _restoSocket = "";
                 _clienteSocket = new TcpClient();
 
                 // Conecta de forma assíncrona para não congelar a interface do usuário
@@ -369,22 +372,26 @@ namespace WinFormsApp1
         /// </summary>
         private string DecodificarDadosSocket(string dadosBrutos)
         {
+            // Line breaks can fall between the two digits of a code, so they are dropped, and the
+            // digit that the previous read cut off goes in front.
+            dadosBrutos = _restoSocket + dadosBrutos.Replace("\r", "").Replace("\n", "");
             // Remove o terminador de bloco final do MKR ('255') caso apareça no texto
-            if (dadosBrutos.EndsWith("255"))
+            if (dadosBrutos.Length % 2 == 1 && dadosBrutos.EndsWith("255"))
             {
-                // The terminator is stripped only at the very end of a chunk. Elsewhere it is
-                // decoded like any other digits.
+                // The terminator is stripped only at the very end of a chunk, after whole codes.
+                // Elsewhere it is decoded like any other digits.
                 dadosBrutos = dadosBrutos.Substring(0, dadosBrutos.Length - 3);
             }
+            _restoSocket = dadosBrutos.Length % 2 == 1 ? dadosBrutos.Substring(dadosBrutos.Length - 1) : "";
 
             string resultadoFinal = "";
             // Converte a cadeia contínua de dígitos de 2 em 2 (ex: "55" vira 'U', "42" vira 'B')
             for (int i = 0; i < dadosBrutos.Length - 1; i += 2)
             {
                 // Two decimal digits make one character, so only codes 0 to 99 fit and a trailing
-                // odd digit is dropped. For example, "6566" becomes "AB".
+                // odd digit waits in _restoSocket. For example, "6566" becomes "AB".
                 string codigoStr = dadosBrutos.Substring(i, 2);
-                // Pairs that are not digits, such as a CR LF, are skipped.
+                // Pairs that are not digits are skipped.
                 if (byte.TryParse(codigoStr, out byte valorByte))
                 {
                     resultadoFinal += (char)valorByte;

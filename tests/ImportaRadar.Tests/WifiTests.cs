@@ -32,8 +32,10 @@ namespace ImportaRadar.Tests
         }
 
         /// <summary>The radar's wire format: each character as two decimal digits.</summary>
+        private static string Codigos(string texto) => string.Concat(texto.Select(c => ((int)c).ToString("00")));
+
         private static void Enviar(Socket radarLado, string texto, string fim = "") =>
-            radarLado.Send(Encoding.ASCII.GetBytes(string.Concat(texto.Select(c => ((int)c).ToString("00"))) + fim));
+            radarLado.Send(Encoding.ASCII.GetBytes(Codigos(texto) + fim));
 
         [Fact]
         public void ConectarIp_conecta_e_esconde_a_imagem()
@@ -84,10 +86,12 @@ namespace ImportaRadar.Tests
             using Socket radarLado = Conectar(form);
 
             form.Ctl<CheckBox>("ckFormat").Checked = false;
-            Enviar(radarLado, "01/04 00:0");
-            Ui.Esperar(() => form.Texto("txtTerminal2").Contains("48494748523248485848\r\n"));
+            // The first read ends inside the two-digit code of the '2', and a line break splits another code.
+            string codigos = Codigos("01/04 00:02:05 42,") + "255";
+            radarLado.Send(Encoding.ASCII.GetBytes(codigos.Substring(0, 21)));
+            Ui.Esperar(() => form.Texto("txtTerminal2").Contains("484947485232484858485\r\n"));
             Assert.Equal("", form.Texto("txtTerminal"));
-            Enviar(radarLado, "2:05 42,", "255");
+            radarLado.Send(Encoding.ASCII.GetBytes(codigos.Substring(21, 4) + "\r\n" + codigos.Substring(25)));
             Ui.Esperar(() => form.Texto("txtTerminal").Length > 0);
             Assert.Equal("[01/04 00:02:05 42] \r\n", form.Texto("txtTerminal"));
 
