@@ -54,7 +54,8 @@ namespace WinFormsApp1
             }
         }
         /// <summary>
-        /// SerialPort raises this on a worker thread, so every control update goes through Invoke.
+        /// SerialPort raises this on a worker thread, so every control update goes through BeginInvoke.
+        /// It does not wait for the UI thread, which may itself be waiting in Close for this handler.
         /// </summary>
         private void PortaSerial_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
@@ -70,8 +71,8 @@ namespace WinFormsApp1
             // the decimal log below.
             string textoAscii = Encoding.ASCII.GetString(buffer);
 
-            // Loga os bytes em decimal na txtTerminal2 (de forma segura com Invoke)
-            this.Invoke(new Action(() => {
+            // Loga os bytes em decimal na txtTerminal2 (de forma segura com BeginInvoke)
+            this.BeginInvoke(new Action(() => {
                 // Each byte is logged in decimal followed by '-', so bytes 65 and 66 show as
                 // "65-66-".
                 for (int i = 0; i < bytesDisponiveis; i++)
@@ -305,7 +306,7 @@ namespace WinFormsApp1
                 if (!string.IsNullOrWhiteSpace(linhaCompleta))
                 {
                     // Exibe o dado puro ASCII isoladamente na txtTerminal
-                    this.Invoke(new Action(() => {
+                    this.BeginInvoke(new Action(() => {
                         txtTerminal.AppendText("[" + linhaCompleta + "] " + "\r\n");
                     }));
                 }
@@ -360,7 +361,7 @@ namespace WinFormsApp1
                     }
 
                     // Exibe a linha formatada na txtTerminal
-                    this.Invoke(new Action(() => {
+                    this.BeginInvoke(new Action(() => {
                         txtTerminal.AppendText(linhaFormatada + "\r\n");
                     }));
                 }
