@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -286,6 +287,7 @@ namespace WinFormsApp1
         /// Each comma ends a record. For example, "AB,CD" shows [AB] and keeps "CD"; a later "E,"
         /// then shows [CDE].
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void ProcessarDadosRecebidos(string textoAscii)
         {
             // Acumula os dados no buffer global
@@ -312,6 +314,7 @@ namespace WinFormsApp1
                 }
             }
         }
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void ProcessarDadosRecebidosF(string textoAscii)
         {
             // Acumula os dados no buffer global
