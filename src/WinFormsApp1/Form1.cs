@@ -263,12 +263,12 @@ namespace WinFormsApp1
                 {
                     // Envia o comando de solicitação LDSIM pela rede Wi-Fi
                     byte[] bufferEnvio = Encoding.ASCII.GetBytes(txtCmd.Text);
-                    _streamSocket.WriteAsync(bufferEnvio, 0, bufferEnvio.Length);
-                    _streamSocket.FlushAsync();
+                    await _streamSocket.WriteAsync(bufferEnvio, 0, bufferEnvio.Length);
+                    await _streamSocket.FlushAsync();
                     System.Threading.Thread.Sleep(1000);
                     bufferEnvio = Encoding.ASCII.GetBytes(txtCmd2.Text);
-                    _streamSocket.WriteAsync(bufferEnvio, 0, bufferEnvio.Length);
-                    _streamSocket.FlushAsync();
+                    await _streamSocket.WriteAsync(bufferEnvio, 0, bufferEnvio.Length);
+                    await _streamSocket.FlushAsync();
 
                   
                 }

@@ -67,7 +67,11 @@ namespace ImportaRadar.Tests
             var recebido = new StringBuilder();
             var buffer = new byte[64];
             while (recebido.Length < "LDSIMLOG".Length)
+            {
+                // The click's awaits resume on the form's thread, so its messages are pumped meanwhile.
+                Ui.Esperar(() => radarLado.Available > 0);
                 recebido.Append(Encoding.ASCII.GetString(buffer, 0, radarLado.Receive(buffer)));
+            }
             Assert.Equal("LDSIMLOG", recebido.ToString());
 
             Enviar(radarLado, "01/04 00:02:05 42,", "255");
