@@ -28,7 +28,7 @@ namespace WinFormsApp1
             txtCmd = new System.Windows.Forms.TextBox();
             label2 = new System.Windows.Forms.Label();
             txtTerminal2 = new System.Windows.Forms.TextBox();
-            button1 = new System.Windows.Forms.Button();
+            btnLimpar = new System.Windows.Forms.Button();
             pbx1 = new System.Windows.Forms.PictureBox();
             txtIP = new System.Windows.Forms.TextBox();
             label3 = new System.Windows.Forms.Label();
@@ -139,16 +139,16 @@ namespace WinFormsApp1
             txtTerminal2.Size = new System.Drawing.Size(204, 361);
             txtTerminal2.TabIndex = 9;
             // 
-            // button1
+            // btnLimpar
             // 
-            button1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
-            button1.Location = new System.Drawing.Point(661, 26);
-            button1.Name = "button1";
-            button1.Size = new System.Drawing.Size(75, 23);
-            button1.TabIndex = 10;
-            button1.Text = "&Limpar";
-            button1.UseVisualStyleBackColor = true;
-            button1.Click += button1_Click;
+            btnLimpar.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+            btnLimpar.Location = new System.Drawing.Point(661, 26);
+            btnLimpar.Name = "btnLimpar";
+            btnLimpar.Size = new System.Drawing.Size(75, 23);
+            btnLimpar.TabIndex = 10;
+            btnLimpar.Text = "&Limpar";
+            btnLimpar.UseVisualStyleBackColor = true;
+            btnLimpar.Click += btnLimpar_Click;
             // 
             // pbx1
             // 
@@ -230,7 +230,7 @@ namespace WinFormsApp1
             Controls.Add(label3);
             Controls.Add(txtIP);
             Controls.Add(pbx1);
-            Controls.Add(button1);
+            Controls.Add(btnLimpar);
             Controls.Add(txtTerminal2);
             Controls.Add(label2);
             Controls.Add(txtCmd);
@@ -266,7 +266,7 @@ namespace WinFormsApp1
         private System.Windows.Forms.TextBox txtCmd;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.TextBox txtTerminal2;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnLimpar;
         private System.Windows.Forms.PictureBox pbx1;
         private System.Windows.Forms.TextBox txtIP;
         private System.Windows.Forms.Label label3;

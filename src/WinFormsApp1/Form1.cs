@@ -459,7 +459,7 @@ namespace WinFormsApp1
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnLimpar_Click(object sender, EventArgs e)
         {
             // Limpa o terminal em uma thread segura
             this.Invoke(new Action(() => {

@@ -48,7 +48,7 @@ namespace ImportaRadar.Tests
             form.Ctl<TextBox>("txtTerminal").Text = "[01/04 00:02:05 42] \r\n";
             form.Ctl<TextBox>("txtTerminal2").Text = "Porta fechada!\r\n";
 
-            form.Ctl<Button>("button1").PerformClick();
+            form.Ctl<Button>("btnLimpar").PerformClick();
 
             Assert.Equal("", form.Texto("txtTerminal"));
             Assert.Equal("", form.Texto("txtTerminal2"));

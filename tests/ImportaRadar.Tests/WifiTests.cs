@@ -46,7 +46,7 @@ namespace ImportaRadar.Tests
             Assert.False(form.Ctl<PictureBox>("pbx1").Visible);
 
             // A second click closes the first connection, and the new one keeps carrying records.
-            form.Ctl<Button>("button1").PerformClick();
+            form.Ctl<Button>("btnLimpar").PerformClick();
             using Socket segundo = Conectar(form);
             radarLado.ReceiveTimeout = 5000;
             Assert.Equal(0, radarLado.Receive(new byte[1]));
