@@ -245,8 +245,8 @@ namespace WinFormsApp1
                 // back through DataReceived only if TX is wired to RX.
                 if (this.ckTeste.Checked)
                 {
-                    byte[] loopbackTestBytes2 = { 48, 49, 47, 48, 49, 32, 48, 48, 58, 48, 48, 58, 48, 56, 44, 48, 49, 47, 48, 49, 32, 48, 48, 58, 48, 48, 58, 48, 56, 44 };
-                    _portaSerial.Write(loopbackTestBytes2, 0, loopbackTestBytes2.Length);
+                    byte[] loopbackTestBytes = { 48, 49, 47, 48, 49, 32, 48, 48, 58, 48, 48, 58, 48, 56, 44, 48, 49, 47, 48, 49, 32, 48, 48, 58, 48, 48, 58, 48, 56, 44 };
+                    _portaSerial.Write(loopbackTestBytes, 0, loopbackTestBytes.Length);
                 }
                 else
                 {
