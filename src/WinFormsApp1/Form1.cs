@@ -220,7 +220,7 @@ namespace WinFormsApp1
                     _portaSerial.Close();
                     this.btnConectar.Text = "&Conectar";
                     // Remove o manipulador de eventos para evitar múltiplas assinaturas acumuladas
-                    _portaSerial.DataReceived -= new SerialDataReceivedEventHandler(PortaSerial_DataReceived);
+                    _portaSerial.DataReceived -= PortaSerial_DataReceived;
                     txtTerminal2.AppendText("Porta fechada!\r\n");
                 }
             }
