@@ -157,7 +157,7 @@ namespace WinFormsApp1
 
                         // Como os dados ASCII do Socket geralmente vêm em ondas e terminados com "255,", 
                         // precisamos desempacotá-los de forma idêntica à serial.
-                        // Montamos um pseudo-buffer para reaproveitar a sua lógica de processamento serial:
+                        // Montamos um pseudo-buffer para reaproveitar a lógica de processamento serial:
 
                         string dadosProcessados = DecodificarDadosSocket(dadosBrutos);
                         // Aciona o processamento de dados
@@ -238,7 +238,7 @@ namespace WinFormsApp1
                 txtTerminal2.Clear();
             }));
 
-            // ESCOLHA: Se a porta serial estiver aberta, usa ela. Se não, tenta usar o Socket.
+            // Se a porta serial estiver aberta, usa ela. Se não, tenta usar o Socket.
             if (_portaSerial != null && _portaSerial.IsOpen)
             {
                 // The loopback test writes a fixed byte sequence instead of the commands. It comes
@@ -324,10 +324,10 @@ namespace WinFormsApp1
             {
                 int indiceVirgula = _bufferSerial.IndexOf(",");
 
-                // 1. Isola o texto ASCII da unidade (ex: "01/04 00:02:0 ")
+                // Isola o texto ASCII da unidade (ex: "01/04 00:02:0 ")
                 string linhaCompleta = _bufferSerial.Substring(0, indiceVirgula).Trim();
 
-                // 2. Remove a linha e a vírgula do buffer global
+                // Remove a linha e a vírgula do buffer global
                 _bufferSerial = _bufferSerial.Substring(indiceVirgula + 1);
 
                 if (!string.IsNullOrWhiteSpace(linhaCompleta))
@@ -347,10 +347,10 @@ namespace WinFormsApp1
                             string horaParte = partes[1];    // "HH:mm:ss"
                             string medidoParte = partes[2];  // "Valor"
 
-                            // Como o MKR não envia o ano, injetamos o ano atual para preencher o seu modelo
+                            // Como o MKR não envia o ano, injetamos o ano atual
                             int anoAtual = DateTime.Now.Year;
 
-                            // Monta a linha formatada exatamente como você pediu
+                            // Monta a linha formatada
                             linhaFormatada = $"[Data: {dataParte}/{anoAtual} Hora: {horaParte}  Medido: {medidoParte} km/h]";
                         }
                         else
@@ -443,7 +443,7 @@ namespace WinFormsApp1
                 {
                     try
                     {
-                        // Extrai o texto inteiro do seu terminal
+                        // Extrai o texto inteiro do terminal
                         string conteudo = txtTerminal.Text;
 
                         // Grava o texto fisicamente no disco
